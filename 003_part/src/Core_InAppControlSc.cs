@@ -1,0 +1,710 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class Core_InAppControlSc : UnityEngine.MonoBehaviour
+{
+	public bool InAppReady;
+
+	public System.Collections.Generic.List<InAppEntry> PredefinedInAppList;
+
+	public System.Collections.Generic.List<InAppEntry> LoadedInAppList;
+
+	public System.Collections.Generic.List<InAppEntry> CharactersInApp;
+
+	private Core_SesStatControlSc SSC;
+
+	private Core_CharacteReaderSc CR;
+
+	private PopUpControlSc PopC;
+
+	public int specSouls;
+
+	public int specGems;
+
+	public int specCharID;
+
+	public bool isStartUp;
+
+	public Type currDate;
+
+	public DateTime endDate;
+
+	public int specialDealHours;
+
+	public int specialDealDelay;
+
+	public bool connectionEstablished;
+
+	private InternetReachabilityVerifier IRV;
+
+	private bool connUpdateLock;
+
+	private UnityEngine.GameObject AndroidGroup;
+
+	private float cuCallTimer;
+
+	public bool resiveLock;
+
+	public bool InAppLock;
+
+	public int transactionResult;
+
+	public Menu_SubMenuSc SubM;
+
+	public UnityEngine.Transform soulParticle;
+
+	public UnityEngine.Transform gemsParticle;
+
+	public UnityEngine.Camera MainCam;
+
+	public bool RVActive;
+
+	public int freeGems;
+
+	public UnityEngine.GameObject SceneControlObj;
+
+	public Core_InAppControlSc()
+	{
+		specSouls = 7000;
+		specGems = 20;
+		specCharID = 2;
+		currDate = typeof(DateTime);
+		specialDealHours = 72;
+		RVActive = true;
+		freeGems = 2;
+	}
+
+	public virtual void LoadSpecialTimer()
+	{
+		if (!isStartUp)
+		{
+			isStartUp = true;
+			DateTime now = DateTime.Now;
+			if (SPlayerPrefs.GetInt("EndDateSetted", 0) == 0)
+			{
+				SPlayerPrefs.SetInt("EndDateSetted", 1);
+				endDate = now.AddHours(72.0);
+				SPlayerPrefs.SetString("EndTimeSU", endDate.ToString());
+				UnityEngine.PlayerPrefs.Save();
+			}
+			else
+			{
+				string value = SPlayerPrefs.GetString("EndTimeSU", now.ToString());
+				endDate = Convert.ToDateTime(value);
+			}
+		}
+	}
+
+	public virtual bool IsSpecialInApp()
+	{
+		if (!isStartUp)
+		{
+			LoadSpecialTimer();
+		}
+		bool result;
+		if (SPlayerPrefs.GetInt("IsSpecBuy", 0) == 1)
+		{
+			result = false;
+		}
+		else
+		{
+			DateTime now = DateTime.Now;
+			TimeSpan timeSpan = endDate - now;
+			if (!(timeSpan.TotalHours <= (double)(specialDealHours - specialDealDelay)))
+			{
+				result = false;
+			}
+			else
+			{
+				result = timeSpan.TotalHours > 0;
+			}
+		}
+		return result;
+	}
+
+	public virtual object GetSpecialTime()
+	{
+		if (!isStartUp)
+		{
+			LoadSpecialTimer();
+		}
+		if (SPlayerPrefs.GetInt("IsSpecBuy", 0) == 1)
+		{
+			return false;
+		}
+		DateTime now = DateTime.Now;
+		TimeSpan timeSpan = endDate - now;
+		int num = (int)timeSpan.TotalHours;
+		string arg = RuntimeServices.op_Addition((num > 9) ? string.Empty : "0", num.ToString());
+		string text = RuntimeServices.op_Addition(string.Empty, timeSpan.Minutes.ToString());
+		if (text.Length <= 1)
+		{
+			text = RuntimeServices.op_Addition("0", text);
+		}
+		string text2 = RuntimeServices.op_Addition(string.Empty, timeSpan.Seconds.ToString());
+		if (text2.Length <= 1)
+		{
+			text2 = RuntimeServices.op_Addition("0", text2);
+		}
+		return RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(arg, ":"), text), ":"), text2);
+	}
+
+	public virtual IEnumerator IniInApp()
+	{
+		InAppReady = false;
+		LoadSpecialTimer();
+		string billingKey = "YOUR_GOOGLE_PLAY_LICENSE_KEY";
+		System.Collections.Generic.List<string> skuList = new System.Collections.Generic.List<string>();
+		foreach (InAppEntry entry in PredefinedInAppList)
+		{
+			if (UnityScript.Lang.Extensions.get_length(entry.AndroidReferenceId) > 2)
+			{
+				skuList.Add(entry.AndroidReferenceId);
+			}
+		}
+		int index = 0;
+		Character[] characterData = CR.CharacterData;
+		int len = characterData.Length;
+		for (; index < len; index++)
+		{
+			if (UnityScript.Lang.Extensions.get_length(characterData[index].InAppRefrence) > 2)
+			{
+				skuList.Add(characterData[index].AndroidInAppRefrence);
+			}
+		}
+		gameObject.BroadcastMessage("inBroadcast_ReciveBillingList", skuList);
+		gameObject.BroadcastMessage("inBroadcast_initBilling", billingKey);
+		yield return new UnityEngine.WaitForSeconds(1f);
+		UnityEngine.Debug.Log("Internet Connecion: Retrieving product Data.");
+		UnitySplitForce.SFManager.Instance.initCallback = SplitforceInitialised;
+		UnitySplitForce.SFManager.Init("YOUR_SPLITFORCE_APP_ID", "YOUR_SPLITFORCE_APP_KEY");
+	}
+
+	public virtual void SplitforceInitialised(bool SFiniFailed, Hashtable SFiniHash)
+	{
+	}
+
+	public virtual IEnumerator ConnectionUpdate()
+	{
+		if (!connUpdateLock)
+		{
+			connUpdateLock = true;
+			IRV.status = InternetReachabilityVerifier.Status.Checking;
+			while (IRV.status == InternetReachabilityVerifier.Status.Checking)
+			{
+				yield return null;
+			}
+			if (connectionEstablished && IRV.status == InternetReachabilityVerifier.Status.Failed)
+			{
+				connectionEstablished = false;
+				UnityEngine.Debug.Log("Internet Connecion: Lost.");
+			}
+			if (!connectionEstablished && IRV.status == InternetReachabilityVerifier.Status.NetAvailable)
+			{
+				connectionEstablished = true;
+				UnityEngine.Debug.Log("Internet Connecion: Established.");
+				StartCoroutine_Auto(IniInApp());
+			}
+			connUpdateLock = false;
+		}
+	}
+
+	public virtual void Start()
+	{
+		Adunion4Unity.Instance.AddProduct(this);
+		CR = (Core_CharacteReaderSc)UnityEngine.GameObject.Find("CharacterReader").GetComponent(typeof(Core_CharacteReaderSc));
+		PopC = (PopUpControlSc)UnityEngine.GameObject.Find("PopupControl").GetComponent(typeof(PopUpControlSc));
+		AndroidGroup = UnityEngine.GameObject.Find("AndroidNative");
+		IRV = (InternetReachabilityVerifier)transform.GetComponent(typeof(InternetReachabilityVerifier));
+		IRV.status = InternetReachabilityVerifier.Status.Checking;
+	}
+
+	public virtual void Update()
+	{
+		ChangeState();
+		if (!(cuCallTimer >= UnityEngine.Time.time))
+		{
+			cuCallTimer = UnityEngine.Time.time + 4f;
+			StartCoroutine_Auto(ConnectionUpdate());
+		}
+	}
+
+	public virtual void ReciveList_Android(System.Collections.Generic.List<GoogleProductTemplate> recivedList)
+	{
+		UnityEngine.Debug.Log("+++ ReciveList_Android(List<GoogleProductTemplate>) : Void");
+		resiveLock = false;
+		if (!resiveLock)
+		{
+			resiveLock = true;
+			LoadedInAppList.Clear();
+			CharactersInApp.Clear();
+			UnityEngine.Debug.Log("Product Data Recived:");
+			foreach (GoogleProductTemplate current in recivedList)
+			{
+				InAppType type = default(InAppType);
+				string value = current.SKU.Split('_')[0];
+				if (value == "gems")
+				{
+					type = InAppType.Gems;
+				}
+				if (value == "soul")
+				{
+					type = InAppType.Souls;
+				}
+				if (value == "char")
+				{
+					type = InAppType.Character;
+				}
+				InAppType num = type;
+				if (num == InAppType.Gems || num == InAppType.Souls || num == InAppType.StartUp)
+				{
+					InAppEntry inAppEntry = null;
+					foreach (InAppEntry entry in PredefinedInAppList)
+					{
+						if (entry.AndroidReferenceId == current.SKU)
+						{
+							inAppEntry = entry;
+							break;
+						}
+					}
+					if (inAppEntry == null)
+					{
+						UnityEngine.Debug.Log(RuntimeServices.op_Addition("No predifined inApp entry was found for ", current.title));
+					}
+					else
+					{
+						InAppEntry inAppEntry2 = inAppEntry;
+						inAppEntry2.Description = current.title;
+						inAppEntry2.SubDescription = current.description;
+						inAppEntry2.DisplayPrice = current.price;
+						inAppEntry2.Description = inAppEntry2.Description.Replace("(Spirit Run)", string.Empty);
+						LoadedInAppList.Add(inAppEntry2);
+					}
+				}
+				if (type != InAppType.Character)
+				{
+					continue;
+				}
+				InAppEntry inAppEntry3 = new InAppEntry();
+				inAppEntry3.Description = current.title;
+				inAppEntry3.SubDescription = current.description;
+				inAppEntry3.DisplayPrice = current.price;
+				inAppEntry3.AndroidReferenceId = current.SKU;
+				inAppEntry3.AmazonReferenceId = current.SKU;
+				inAppEntry3.Type = type;
+				CharactersInApp.Add(inAppEntry3);
+			}
+			LoadedInAppList.Sort(new Comparison<InAppEntry>(InAppSort));
+			InAppReady = true;
+			resiveLock = false;
+		}
+	}
+
+	public virtual int InAppSort(InAppEntry value1, InAppEntry value2)
+	{
+		int result;
+		if (value1.Value <= value2.Value)
+		{
+			if (value1.Value != value2.Value)
+			{
+				result = -1;
+			}
+			else
+			{
+				result = 0;
+			}
+		}
+		else
+		{
+			result = 1;
+		}
+		return result;
+	}
+
+	public virtual int GetClosestToValue(int trgValue, InAppType trgType)
+	{
+		UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Trying to find inapp with value: ", trgValue), " type : "), trgType));
+		int num = -100;
+		int num2 = 0;
+		foreach (InAppEntry inAppEntry in LoadedInAppList)
+		{
+			if (inAppEntry.Type == trgType && inAppEntry.Value >= trgValue)
+			{
+				if (num != -100)
+				{
+					if (LoadedInAppList[num].Value > inAppEntry.Value)
+					{
+						num = num2;
+					}
+				}
+				else
+				{
+					num = num2;
+				}
+			}
+			num2++;
+		}
+		return num;
+	}
+
+	public virtual int GetMoreThenValue(int trgValue, InAppType trgType)
+	{
+		UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Trying to find inap with more then value: ", trgValue), " type : "), trgType));
+		int num = -100;
+		int num2 = 0;
+		foreach (InAppEntry inAppEntry in LoadedInAppList)
+		{
+			if (inAppEntry.Type == trgType && inAppEntry.Value > trgValue)
+			{
+				if (num != -100)
+				{
+					if (LoadedInAppList[num].Value > inAppEntry.Value)
+					{
+						num = num2;
+					}
+				}
+				else
+				{
+					num = num2;
+				}
+			}
+			num2++;
+		}
+		return num;
+	}
+
+	public virtual IEnumerator BuyInApp(int index, bool character)
+	{
+		System.Collections.Generic.List<InAppEntry> trgList = null;
+		if (!character)
+		{
+			trgList = LoadedInAppList;
+		}
+		else
+		{
+			trgList = CharactersInApp;
+		}
+		UnityEngine.Debug.Log(RuntimeServices.op_Addition("InnApp Requested : ", trgList[index].Description));
+		float timer = UnityEngine.Time.time;
+		InAppLock = true;
+		if (trgList[index].Type == InAppType.Gems || trgList[index].Type == InAppType.Souls || trgList[index].Type == InAppType.Character || trgList[index].Type == InAppType.StartUp)
+		{
+			gameObject.BroadcastMessage("inBroadcast_Purchase", trgList[index].AndroidReferenceId);
+		}
+		if (trgList[index].Type == InAppType.Sondoor)
+		{
+		}
+		transactionResult = -100;
+		PopC.CallPopUp(4);
+		float timeout = default(float);
+		while (transactionResult == -100)
+		{
+			yield return null;
+			timeout += UnityEngine.Time.deltaTime;
+			if (timeout > 6f)
+			{
+				TransactionFaild();
+			}
+		}
+		StartCoroutine_Auto(PopC.ClosePopUp());
+		if (transactionResult == 1)
+		{
+			UnityEngine.Debug.Log("Transaction Successfull, proceeding to consume InApp");
+		}
+		if (transactionResult == 2)
+		{
+			InAppLock = false;
+			UnityEngine.Debug.Log("Transaction Failed");
+		}
+		transactionResult = 0;
+	}
+
+	public virtual void TransactionFaild()
+	{
+		if (transactionResult == -100)
+		{
+			transactionResult = 2;
+		}
+		else
+		{
+			UnityEngine.Debug.Log("Recived failed transaction result when not expected.");
+		}
+	}
+
+	public virtual void TransactionFaild(string error)
+	{
+		if (transactionResult == -100)
+		{
+			transactionResult = 2;
+		}
+		else
+		{
+			UnityEngine.Debug.Log("Recived failed transaction result when not expected.");
+		}
+	}
+
+	public virtual void CunsumeRecivedTransactions(System.Collections.Generic.List<GooglePurchaseTemplate> recivedList)
+	{
+		foreach (GooglePurchaseTemplate current in recivedList)
+		{
+			ResivedTransaction(current, false);
+		}
+	}
+
+	public virtual void ResivedTransaction(GooglePurchaseTemplate transaction)
+	{
+		ResivedTransaction(transaction, true);
+	}
+
+	public virtual void ResivedTransaction(GooglePurchaseTemplate transaction, bool buyAny)
+	{
+		if (transactionResult == -100)
+		{
+			transactionResult = 1;
+		}
+		UnityEngine.Debug.Log(RuntimeServices.op_Addition("Android transaction resived:", transaction.SKU));
+		int num = -100;
+		int num2 = default(int);
+		foreach (InAppEntry inAppEntry in LoadedInAppList)
+		{
+			if (inAppEntry.AndroidReferenceId == transaction.SKU)
+			{
+				num = num2;
+				break;
+			}
+			num2++;
+		}
+		if (num != -100)
+		{
+			if (buyAny || (LoadedInAppList[num].Type == InAppType.StartUp && SPlayerPrefs.GetInt(RuntimeServices.op_Addition("r_", transaction.SKU), 0) == 0))
+			{
+				SPlayerPrefs.SetInt(RuntimeServices.op_Addition("r_", transaction.SKU), 1);
+				CunsumeInApp(num);
+				gameObject.BroadcastMessage("inBroadcast_Consume", transaction.SKU);
+			}
+		}
+		else
+		{
+			num2 = 0;
+			foreach (InAppEntry inAppEntry2 in CharactersInApp)
+			{
+				if (inAppEntry2.AndroidReferenceId == transaction.SKU)
+				{
+					num = num2;
+					break;
+				}
+				num2++;
+			}
+			if (num != -100)
+			{
+				CunsumeInApp(num, true);
+			}
+			else
+			{
+				UnityEngine.Debug.LogError("Transaction Error: Unable to find productIdentifier in InAppList and CharacterInApp");
+			}
+		}
+	}
+
+	public virtual void CunsumeInApp(int Index)
+	{
+		CunsumeInApp(Index, false);
+	}
+
+	public virtual void SpawnParricle(UnityEngine.Transform menuParticles)
+	{
+		if (!MainCam)
+		{
+			MainCam = UnityEngine.GameObject.Find("Main Camera").camera;
+		}
+		UnityEngine.Transform transform = (UnityEngine.Transform)UnityEngine.Object.Instantiate(menuParticles, MainCam.ViewportToWorldPoint(new UnityEngine.Vector3(1f, 0f, 0.1f)), menuParticles.rotation);
+		MenuSoulParticleFx menuSoulParticleFx = (MenuSoulParticleFx)transform.GetComponent(typeof(MenuSoulParticleFx));
+		menuSoulParticleFx.StartParticle(MainCam.ViewportToWorldPoint(new UnityEngine.Vector3(1f, 0f, 0.1f)), GameInfo.PlayerT.position + new UnityEngine.Vector3(0f, 0.25f, 0f));
+	}
+
+	public virtual void SpawnGemParricle()
+	{
+		SpawnParricle(gemsParticle);
+	}
+
+	public virtual void SpawnSoulParricle()
+	{
+		SpawnParricle(soulParticle);
+	}
+
+	public virtual void CunsumeInApp(int Index, bool character)
+	{
+		if (!SSC)
+		{
+			SSC = (Core_SesStatControlSc)UnityEngine.GameObject.Find("SceneControl").GetComponent(typeof(Core_SesStatControlSc));
+		}
+		InAppEntry inAppEntry = null;
+		inAppEntry = ((!character) ? LoadedInAppList[Index] : CharactersInApp[Index]);
+		Character character2 = null;
+		if (inAppEntry.Type == InAppType.Gems)
+		{
+			Invoke("SpawnGemParricle", 0f);
+			Invoke("SpawnGemParricle", 0.35f);
+			Invoke("SpawnGemParricle", 0.8f);
+			IntEnc gems = IntEnc.DeSerializeFromStr("Player_Gems", 0);
+			gems += (IntEnc)inAppEntry.Value;
+			gems.SerializeStr("Player_Gems");
+			UnityEngine.PlayerPrefs.Save();
+			UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("InApp Consumed. InApp Value: ", inAppEntry.Value), " Gems."));
+		}
+		if (inAppEntry.Type == InAppType.Souls)
+		{
+			Invoke("SpawnSoulParricle", 0f);
+			Invoke("SpawnSoulParricle", 0.35f);
+			Invoke("SpawnSoulParricle", 0.8f);
+			IntEnc souls = IntEnc.DeSerializeFromStr("Player_Souls", 0);
+			souls += (IntEnc)inAppEntry.Value;
+			souls.SerializeStr("Player_Souls");
+			UnityEngine.PlayerPrefs.Save();
+			UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("InApp Consumed. InApp Value: ", inAppEntry.Value), " Souls."));
+		}
+		if (inAppEntry.Type == InAppType.StartUp)
+		{
+			Invoke("SpawnGemParricle", 0f);
+			Invoke("SpawnGemParricle", 0.35f);
+			Invoke("SpawnGemParricle", 0.8f);
+			IntEnc specialSouls = IntEnc.DeSerializeFromStr("Player_Souls", 0);
+			specialSouls += (IntEnc)specSouls;
+			specialSouls.SerializeStr("Player_Souls");
+			IntEnc specialGems = IntEnc.DeSerializeFromStr("Player_Gems", 0);
+			specialGems += (IntEnc)specGems;
+			specialGems.SerializeStr("Player_Gems");
+			int num = 0;
+			int num2 = 0;
+			Character[] characterData = CR.CharacterData;
+			int len = characterData.Length;
+			while (num2 < len)
+			{
+				int num3 = num++;
+				if (num3 == specCharID)
+				{
+					character2 = characterData[num2];
+					break;
+				}
+				num2++;
+			}
+			if (character2 != null && (UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("Char_", character2.Name)) == 0 || UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("Char_", character2.IOSName)) == 0))
+			{
+				UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("Char_", character2.Name), 1);
+				UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("Char_", character2.IOSName), 1);
+				UnityEngine.PlayerPrefs.Save();
+				StartCoroutine_Auto(GameInfo.MainMenu.BuyCharacterAnim());
+				character2.Bought = true;
+				UnityEngine.Debug.Log(RuntimeServices.op_Addition("InApp Consumed. Chaeracter Unlocked: ", character2.Name));
+			}
+			else
+			{
+				UnityEngine.Debug.Log(RuntimeServices.op_Addition("Unable to find Character refrence from ", inAppEntry.ReferenceId));
+			}
+			SPlayerPrefs.SetInt("IsSpecBuy", 1);
+			SPlayerPrefs.SetInt(RuntimeServices.op_Addition("r_", inAppEntry.ReferenceId), 1);
+			UnityEngine.PlayerPrefs.Save();
+			UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("InApp Consumed. InApp Value: ", inAppEntry.Value), " Souls."));
+		}
+		if (inAppEntry.Type == InAppType.Character)
+		{
+			int num4 = 0;
+			Character[] characterData2 = CR.CharacterData;
+			int len2 = characterData2.Length;
+			while (num4 < len2)
+			{
+				if (characterData2[num4].AndroidInAppRefrence == inAppEntry.AndroidReferenceId)
+				{
+					character2 = characterData2[num4];
+					break;
+				}
+				num4++;
+			}
+			if (character2 != null && (UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("Char_", character2.Name)) == 0 || UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("Char_", character2.IOSName)) == 0))
+			{
+				UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("Char_", character2.Name), 1);
+				UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("Char_", character2.IOSName), 1);
+				UnityEngine.PlayerPrefs.Save();
+				StartCoroutine_Auto(GameInfo.MainMenu.BuyCharacterAnim());
+				character2.Bought = true;
+				UnityEngine.Debug.Log(RuntimeServices.op_Addition("InApp Consumed. Chaeracter Unlocked: ", character2.Name));
+			}
+			else
+			{
+				UnityEngine.Debug.Log(RuntimeServices.op_Addition("Unable to find Character refrence from ", inAppEntry.ReferenceId));
+			}
+		}
+		SSC.UpdateCurrentStats();
+		InAppLock = false;
+	}
+
+	public virtual void SetRVActive(bool trgState)
+	{
+		RVActive = trgState;
+	}
+
+	public virtual void FreePopUpOfferCallBack()
+	{
+		PopC.CallPopUp(11);
+		Invoke("_AddText", 0.1f);
+	}
+
+	public virtual void _AddText()
+	{
+		UnityEngine.Debug.Log("+++ _AddText() : Void");
+		if ((bool)UnityEngine.GameObject.Find("PopUpMesh_RecivedGiftGem(Clone)"))
+		{
+			((UnityEngine.TextMesh)UnityEngine.GameObject.Find("PopUpMesh_RecivedGiftGem(Clone)").transform.FindChild("Pop_Text2").GetComponent(typeof(UnityEngine.TextMesh))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("5", " "), Singleton<LocalizationController>.Instance.GetStr("GEMS_ID_IN_RECIVE_POPUP"));
+		}
+	}
+
+	public virtual void UpdateSSGems(int trgGems)
+	{
+		int @int = UnityEngine.PlayerPrefs.GetInt("SS Gems");
+		if (@int < trgGems)
+		{
+			IntEnc gems = IntEnc.DeSerializeFromStr("Player_Gems", 0);
+			gems += (IntEnc)(trgGems - @int);
+			gems.SerializeStr("Player_Gems");
+			UnityEngine.PlayerPrefs.SetInt("SS Gems", trgGems);
+			UnityEngine.PlayerPrefs.Save();
+			if (!SSC)
+			{
+				SSC = (Core_SesStatControlSc)UnityEngine.GameObject.Find("SceneControl").GetComponent(typeof(Core_SesStatControlSc));
+			}
+			SSC.UpdateCurrentStats();
+			UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Supersonic Award Consumed. Award Value: ", trgGems), " Gems."));
+		}
+	}
+
+	public void VideoCallback()
+	{
+		UnityEngine.Debug.Log("+++ get 2 gems");
+		SSC.AddGemsFromfaceBookLike(5);
+		FreePopUpOfferCallBack();
+	}
+
+	public void InitSSC()
+	{
+		SSC = (Core_SesStatControlSc)UnityEngine.GameObject.Find("SceneControl").GetComponent(typeof(Core_SesStatControlSc));
+	}
+
+	public void ChangeState()
+	{
+		resiveLock = false;
+		connectionEstablished = true;
+		InAppReady = true;
+	}
+
+	public void AddProduct()
+	{
+	}
+
+	public void PayCallBack(int payId)
+	{
+		CunsumeInApp(payId, true);
+	}
+}
