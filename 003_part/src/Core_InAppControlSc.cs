@@ -220,6 +220,9 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 		AndroidGroup = UnityEngine.GameObject.Find("AndroidNative");
 		IRV = (InternetReachabilityVerifier)transform.GetComponent(typeof(InternetReachabilityVerifier));
 		IRV.status = InternetReachabilityVerifier.Status.Checking;
+		InitSSC();
+		AdVedioCallBack.Instance.SetCallback(VideoCallback);
+		AdPayCallback.Instance.SetCallback(PayCallBack);
 	}
 
 	public virtual void Update()

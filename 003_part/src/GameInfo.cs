@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public static class GameInfo
+{
+	public static Transform PlayerT;
+	public static Menu_MainMenuSc MainMenu;
+}

@@ -1,0 +1,3 @@
+public class Menu_SubMenuSc : UnityEngine.MonoBehaviour
+{
+}
