@@ -44,7 +44,7 @@ public static class MenuScene
             GameObject go = new GameObject(name);
             if (parent) go.transform.parent = parent.transform;
             else scene[name] = go;
-            go.SetActive(parent);
+            go.SetActive(parent != null);
             return go;
         };
         Font baseFont = new Font { name = "Base" }, russianFont = new Font { name = "BaseRussian" };
