@@ -14,15 +14,16 @@ public static class MenuScene
         float seconds = args.Length > 0 ? float.Parse(args[0]) : 5f;
         OrderedDictionary<string, GameObject> scene = Build();
         Activate(scene);
+        Transform canvas = scene["Canvas"].transform;
+        GameObject splash = canvas.FindChild("SplashScreen").gameObject;
         for (int frame = 1; frame <= seconds * 30; frame++)
         {
             Host.Step(1f / 30f);
             if (frame % 15 == 0) Debug.Log(string.Format("{0:0.0} s: splash _Blend {1:0.0}{2}, cross-promo {3}, like {4}, free souls x {5}, reachability {6}",
-                frame / 30f, scene["Canvas"].transform.FindChild("SplashScreen").GetComponent<Image>().material.GetFloat("_Blend"),
-                scene["Canvas"].transform.FindChild("SplashScreen").gameObject.activeSelf ? "" : " (hidden)",
-                scene["Canvas"].transform.FindChild("CrossPromoBtn").GetComponent<Image>().enabled ? "shown" : "hidden",
-                scene["Canvas"].transform.FindChild("FacebookLikeBtn").GetComponent<Image>().enabled ? "shown" : "hidden",
-                GameObject.Find("FreeSoulsBtn").transform.localPosition.x, scene["InAppControl"].GetComponent<InternetReachabilityVerifier>().status));
+                frame / 30f, splash.GetComponent<Image>().material.GetFloat("_Blend"), splash.activeSelf ? "" : " (hidden)",
+                canvas.FindChild("CrossPromoBtn").GetComponent<Image>().enabled ? "shown" : "hidden",
+                canvas.FindChild("FacebookLikeBtn").GetComponent<Image>().enabled ? "shown" : "hidden",
+                canvas.FindChild("FreeSoulsBtn").localPosition.x, scene["InAppControl"].GetComponent<InternetReachabilityVerifier>().status));
         }
         // The shop, another part of the game, shows the special deal's time left.
         Debug.Log("Special deal: " + scene["InAppControl"].GetComponent<Core_InAppControlSc>().GetSpecialTime());
