@@ -33,14 +33,15 @@ public class LocalizationTests : SceneTest
     [Fact]
     public void LanguageFileSkipsCommentsShortLinesLinesWithoutEqualsAndRepeatedKeys()
     {
-        StartInRussian("//X = comment\na=\nPLAY_ID=Играть\nNO_EQUALS\nPLAY_ID = again\nLEVEL_5 = Level\\nfive\n");
+        StartInRussian("//X = comment\na=\nPLAY_ID=Играть\nNO_EQUALS\nPLAY_ID = again\nLEVEL_5 = Level\\nfive\n/HINT = 2 = 1 + 1\n");
         LocalizationController strings = Singleton<LocalizationController>.Instance;
         Assert.Equal("Играть", strings.GetStr("PLAY_ID"));
         Assert.Equal("//X", strings.GetStr("//X"));
         Assert.Equal("a", strings.GetStr("a"));
         Assert.Equal("Level\nfive", strings.GetStr("LEVEL_{*}", "5"));
         Assert.Equal("{*}_LEVEL", strings.GetStr("{*}_LEVEL", "5"));
-        Assert.Contains("LocalizationController: 2 lines loaded", log.ToString());
+        Assert.Equal("2 = 1 + 1", strings.GetStr("/HINT"));
+        Assert.Contains("LocalizationController: 3 lines loaded", log.ToString());
     }
 
     [Fact]
@@ -74,6 +75,7 @@ public class LocalizationTests : SceneTest
         Assert.Same(texture, mesh.renderer.material.mainTexture);
         new GameObject("Bare").AddComponent<LocalTextWrap>();
         Assert.Contains("Error: LocalTextWrap: Can't find Text or TextMesh Component", log.ToString());
+        Assert.Equal(1, Count("Error:"));
     }
 
     [Fact]

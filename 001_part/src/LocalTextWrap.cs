@@ -51,9 +51,8 @@ public class LocalTextWrap : MonoBehaviour
                     textComponent.font = Singleton<LocalizationController>.Instance.GetLocalFont(textComponent.font);
                     textComponent.text = str;
                 }
-                else
+                else if (textMeshComponent != null)
                 {
-                    // Reached whenever there is no Text, so textMeshComponent must be set here.
                     string str = Singleton<LocalizationController>.Instance.GetStr(textMeshComponent.text);
                     textMeshComponent.font = Singleton<LocalizationController>.Instance.GetLocalFont(textMeshComponent.font);
                     textMeshComponent.text = str;

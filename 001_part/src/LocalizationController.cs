@@ -83,6 +83,7 @@ public class LocalizationController : Singleton<LocalizationController>
 					Thread.Sleep (20);
 				}
 			fileLocals = www.text;
+			www.Dispose ();
 		} else {
 			fileLocals = File.ReadAllText (filePath);
 		}
@@ -110,14 +111,15 @@ public class LocalizationController : Singleton<LocalizationController>
 
                 if (dataLocals[dLCounter].Length >= 2)
                 {
-                    if (dataLocals[dLCounter][0] == '/' && dataLocals[dLCounter][0] == '/') continue;
+                    if (dataLocals[dLCounter][0] == '/' && dataLocals[dLCounter][1] == '/') continue;
                 }
                 string[] data = new string[2];
-                // Only the first " = " pair matters, because the split is at the first '='.
-                string line = dataLocals[dLCounter].Replace(" = ", "=");
+                // The split is at the first '='; only the spaces of a " = " there belong to the separator.
+                string line = dataLocals[dLCounter];
                 int pos = line.IndexOf('=');
-                data[0] = line.Substring(0, pos);
-                data[1] = line.Substring(pos + 1);
+                int gap = (pos > 0 && pos + 1 < line.Length && line[pos - 1] == ' ' && line[pos + 1] == ' ') ? 1 : 0;
+                data[0] = line.Substring(0, pos - gap);
+                data[1] = line.Substring(pos + 1 + gap);
                 // Lines with no '=' or a duplicate key throw and are skipped silently by the
                 // catch.
                 localStrs.Add(data[0], data[1].Replace("\\n", "\n"));

@@ -228,6 +228,10 @@ namespace UnityEngine
 			text = uri.IsFile ? File.ReadAllText(uri.LocalPath) : new HttpClient().GetStringAsync(uri).Result;
 			isDone = true;
 		}
+
+		public void Dispose()
+		{
+		}
 	}
 
 	public class SerializeField : Attribute
