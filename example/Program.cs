@@ -132,7 +132,7 @@ public static class MenuScene
         make("AndroidNative", inApp).AddComponent<AndroidNative>();
         make("CharacterReader", null).AddComponent<Core_CharacteReaderSc>().CharacterData = new[]
         {
-            new Character { Name = "Spirit", IOSName = "Spirit" },
+            new Character { Name = "Wisp", IOSName = "Wisp" },
             new Character { Name = "Ghost", IOSName = "GhostIOS", AndroidInAppRefrence = "char_ghost", InAppRefrence = "char_ghost" },
             new Character { Name = "Knight", IOSName = "KnightIOS", AndroidInAppRefrence = "char_knight", InAppRefrence = "char_knight" }
         };

@@ -388,7 +388,7 @@ namespace UnityEngine.UI
 	}
 }
 
-// Stand-ins for Unity's script runtime libraries, called by the decompiled Core_InAppControlSc.
+// Stand-ins for Unity's script runtime libraries, called by Core_InAppControlSc.
 namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
