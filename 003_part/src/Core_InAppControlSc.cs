@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class Core_InAppControlSc : UnityEngine.MonoBehaviour
@@ -138,18 +137,18 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 		DateTime now = DateTime.Now;
 		TimeSpan timeSpan = endDate - now;
 		int num = (int)timeSpan.TotalHours;
-		string arg = RuntimeServices.op_Addition((num > 9) ? string.Empty : "0", num.ToString());
-		string text = RuntimeServices.op_Addition(string.Empty, timeSpan.Minutes.ToString());
+		string arg = ((num > 9) ? string.Empty : "0") + num.ToString();
+		string text = timeSpan.Minutes.ToString();
 		if (text.Length <= 1)
 		{
-			text = RuntimeServices.op_Addition("0", text);
+			text = "0" + text;
 		}
-		string text2 = RuntimeServices.op_Addition(string.Empty, timeSpan.Seconds.ToString());
+		string text2 = timeSpan.Seconds.ToString();
 		if (text2.Length <= 1)
 		{
-			text2 = RuntimeServices.op_Addition("0", text2);
+			text2 = "0" + text2;
 		}
-		return RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(arg, ":"), text), ":"), text2);
+		return arg + ":" + text + ":" + text2;
 	}
 
 	public virtual IEnumerator IniInApp()
@@ -160,7 +159,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 		System.Collections.Generic.List<string> skuList = new System.Collections.Generic.List<string>();
 		foreach (InAppEntry entry in PredefinedInAppList)
 		{
-			if (UnityScript.Lang.Extensions.get_length(entry.AndroidReferenceId) > 2)
+			if (entry.AndroidReferenceId.Length > 2)
 			{
 				skuList.Add(entry.AndroidReferenceId);
 			}
@@ -170,7 +169,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 		int len = characterData.Length;
 		for (; index < len; index++)
 		{
-			if (UnityScript.Lang.Extensions.get_length(characterData[index].InAppRefrence) > 2)
+			if (characterData[index].InAppRefrence.Length > 2)
 			{
 				skuList.Add(characterData[index].AndroidInAppRefrence);
 			}
@@ -275,7 +274,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 					}
 					if (inAppEntry == null)
 					{
-						UnityEngine.Debug.Log(RuntimeServices.op_Addition("No predifined inApp entry was found for ", current.title));
+						UnityEngine.Debug.Log("No predifined inApp entry was found for " + current.title);
 					}
 					else
 					{
@@ -329,7 +328,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 
 	public virtual int GetClosestToValue(int trgValue, InAppType trgType)
 	{
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Trying to find inapp with value: ", trgValue), " type : "), trgType));
+		UnityEngine.Debug.Log("Trying to find inapp with value: " + trgValue + " type : " + trgType);
 		int num = -100;
 		int num2 = 0;
 		foreach (InAppEntry inAppEntry in LoadedInAppList)
@@ -355,7 +354,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 
 	public virtual int GetMoreThenValue(int trgValue, InAppType trgType)
 	{
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Trying to find inap with more then value: ", trgValue), " type : "), trgType));
+		UnityEngine.Debug.Log("Trying to find inap with more then value: " + trgValue + " type : " + trgType);
 		int num = -100;
 		int num2 = 0;
 		foreach (InAppEntry inAppEntry in LoadedInAppList)
@@ -390,7 +389,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 		{
 			trgList = CharactersInApp;
 		}
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition("InnApp Requested : ", trgList[index].Description));
+		UnityEngine.Debug.Log("InnApp Requested : " + trgList[index].Description);
 		float timer = UnityEngine.Time.time;
 		InAppLock = true;
 		if (trgList[index].Type == InAppType.Gems || trgList[index].Type == InAppType.Souls || trgList[index].Type == InAppType.Character || trgList[index].Type == InAppType.StartUp)
@@ -468,7 +467,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 		{
 			transactionResult = 1;
 		}
-		UnityEngine.Debug.Log(RuntimeServices.op_Addition("Android transaction resived:", transaction.SKU));
+		UnityEngine.Debug.Log("Android transaction resived:" + transaction.SKU);
 		int num = -100;
 		int num2 = default(int);
 		foreach (InAppEntry inAppEntry in LoadedInAppList)
@@ -482,9 +481,9 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 		}
 		if (num != -100)
 		{
-			if (buyAny || (LoadedInAppList[num].Type == InAppType.StartUp && SPlayerPrefs.GetInt(RuntimeServices.op_Addition("r_", transaction.SKU), 0) == 0))
+			if (buyAny || (LoadedInAppList[num].Type == InAppType.StartUp && SPlayerPrefs.GetInt("r_" + transaction.SKU, 0) == 0))
 			{
-				SPlayerPrefs.SetInt(RuntimeServices.op_Addition("r_", transaction.SKU), 1);
+				SPlayerPrefs.SetInt("r_" + transaction.SKU, 1);
 				CunsumeInApp(num);
 				gameObject.BroadcastMessage("inBroadcast_Consume", transaction.SKU);
 			}
@@ -556,7 +555,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 			gems += (IntEnc)inAppEntry.Value;
 			gems.SerializeStr("Player_Gems");
 			UnityEngine.PlayerPrefs.Save();
-			UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("InApp Consumed. InApp Value: ", inAppEntry.Value), " Gems."));
+			UnityEngine.Debug.Log("InApp Consumed. InApp Value: " + inAppEntry.Value + " Gems.");
 		}
 		if (inAppEntry.Type == InAppType.Souls)
 		{
@@ -567,7 +566,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 			souls += (IntEnc)inAppEntry.Value;
 			souls.SerializeStr("Player_Souls");
 			UnityEngine.PlayerPrefs.Save();
-			UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("InApp Consumed. InApp Value: ", inAppEntry.Value), " Souls."));
+			UnityEngine.Debug.Log("InApp Consumed. InApp Value: " + inAppEntry.Value + " Souls.");
 		}
 		if (inAppEntry.Type == InAppType.StartUp)
 		{
@@ -594,23 +593,23 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 				}
 				num2++;
 			}
-			if (character2 != null && (UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("Char_", character2.Name)) == 0 || UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("Char_", character2.IOSName)) == 0))
+			if (character2 != null && (UnityEngine.PlayerPrefs.GetInt("Char_" + character2.Name) == 0 || UnityEngine.PlayerPrefs.GetInt("Char_" + character2.IOSName) == 0))
 			{
-				UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("Char_", character2.Name), 1);
-				UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("Char_", character2.IOSName), 1);
+				UnityEngine.PlayerPrefs.SetInt("Char_" + character2.Name, 1);
+				UnityEngine.PlayerPrefs.SetInt("Char_" + character2.IOSName, 1);
 				UnityEngine.PlayerPrefs.Save();
 				StartCoroutine_Auto(GameInfo.MainMenu.BuyCharacterAnim());
 				character2.Bought = true;
-				UnityEngine.Debug.Log(RuntimeServices.op_Addition("InApp Consumed. Chaeracter Unlocked: ", character2.Name));
+				UnityEngine.Debug.Log("InApp Consumed. Chaeracter Unlocked: " + character2.Name);
 			}
 			else
 			{
-				UnityEngine.Debug.Log(RuntimeServices.op_Addition("Unable to find Character refrence from ", inAppEntry.ReferenceId));
+				UnityEngine.Debug.Log("Unable to find Character refrence from " + inAppEntry.ReferenceId);
 			}
 			SPlayerPrefs.SetInt("IsSpecBuy", 1);
-			SPlayerPrefs.SetInt(RuntimeServices.op_Addition("r_", inAppEntry.ReferenceId), 1);
+			SPlayerPrefs.SetInt("r_" + inAppEntry.ReferenceId, 1);
 			UnityEngine.PlayerPrefs.Save();
-			UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("InApp Consumed. InApp Value: ", inAppEntry.Value), " Souls."));
+			UnityEngine.Debug.Log("InApp Consumed. InApp Value: " + inAppEntry.Value + " Souls.");
 		}
 		if (inAppEntry.Type == InAppType.Character)
 		{
@@ -626,18 +625,18 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 				}
 				num4++;
 			}
-			if (character2 != null && (UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("Char_", character2.Name)) == 0 || UnityEngine.PlayerPrefs.GetInt(RuntimeServices.op_Addition("Char_", character2.IOSName)) == 0))
+			if (character2 != null && (UnityEngine.PlayerPrefs.GetInt("Char_" + character2.Name) == 0 || UnityEngine.PlayerPrefs.GetInt("Char_" + character2.IOSName) == 0))
 			{
-				UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("Char_", character2.Name), 1);
-				UnityEngine.PlayerPrefs.SetInt(RuntimeServices.op_Addition("Char_", character2.IOSName), 1);
+				UnityEngine.PlayerPrefs.SetInt("Char_" + character2.Name, 1);
+				UnityEngine.PlayerPrefs.SetInt("Char_" + character2.IOSName, 1);
 				UnityEngine.PlayerPrefs.Save();
 				StartCoroutine_Auto(GameInfo.MainMenu.BuyCharacterAnim());
 				character2.Bought = true;
-				UnityEngine.Debug.Log(RuntimeServices.op_Addition("InApp Consumed. Chaeracter Unlocked: ", character2.Name));
+				UnityEngine.Debug.Log("InApp Consumed. Chaeracter Unlocked: " + character2.Name);
 			}
 			else
 			{
-				UnityEngine.Debug.Log(RuntimeServices.op_Addition("Unable to find Character refrence from ", inAppEntry.ReferenceId));
+				UnityEngine.Debug.Log("Unable to find Character refrence from " + inAppEntry.ReferenceId);
 			}
 		}
 		SSC.UpdateCurrentStats();
@@ -660,7 +659,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 		UnityEngine.Debug.Log("+++ _AddText() : Void");
 		if ((bool)UnityEngine.GameObject.Find("PopUpMesh_RecivedGiftGem(Clone)"))
 		{
-			((UnityEngine.TextMesh)UnityEngine.GameObject.Find("PopUpMesh_RecivedGiftGem(Clone)").transform.FindChild("Pop_Text2").GetComponent(typeof(UnityEngine.TextMesh))).text = RuntimeServices.op_Addition(RuntimeServices.op_Addition("5", " "), Singleton<LocalizationController>.Instance.GetStr("GEMS_ID_IN_RECIVE_POPUP"));
+			((UnityEngine.TextMesh)UnityEngine.GameObject.Find("PopUpMesh_RecivedGiftGem(Clone)").transform.FindChild("Pop_Text2").GetComponent(typeof(UnityEngine.TextMesh))).text = "5" + " " + Singleton<LocalizationController>.Instance.GetStr("GEMS_ID_IN_RECIVE_POPUP");
 		}
 	}
 
@@ -679,7 +678,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 				SSC = (Core_SesStatControlSc)UnityEngine.GameObject.Find("SceneControl").GetComponent(typeof(Core_SesStatControlSc));
 			}
 			SSC.UpdateCurrentStats();
-			UnityEngine.Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition("Supersonic Award Consumed. Award Value: ", trgGems), " Gems."));
+			UnityEngine.Debug.Log("Supersonic Award Consumed. Award Value: " + trgGems + " Gems.");
 		}
 	}
 

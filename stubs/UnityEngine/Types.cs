@@ -387,26 +387,3 @@ namespace UnityEngine.UI
 	{
 	}
 }
-
-// Stand-ins for Unity's script runtime libraries, called by Core_InAppControlSc.
-namespace Boo.Lang.Runtime
-{
-	public static class RuntimeServices
-	{
-		public static string op_Addition(object a, object b)
-		{
-			return string.Concat(a, b);
-		}
-	}
-}
-
-namespace UnityScript.Lang
-{
-	public static class Extensions
-	{
-		public static int get_length(string value)
-		{
-			return value.Length;
-		}
-	}
-}
