@@ -13,7 +13,7 @@ public class AndroidNative : MonoBehaviour
 
 	private Core_InAppControlSc InApp
 	{
-		get { return (Core_InAppControlSc)transform.parent.GetComponent(typeof(Core_InAppControlSc)); }
+		get { return transform.parent.GetComponent<Core_InAppControlSc>(); }
 	}
 
 	void inBroadcast_ReciveBillingList(List<string> skus)

@@ -112,7 +112,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 		{
 			DateTime now = DateTime.Now;
 			TimeSpan timeSpan = endDate - now;
-			if (!(timeSpan.TotalHours <= (double)(specialDealHours - specialDealDelay)))
+			if (timeSpan.TotalHours > specialDealHours - specialDealDelay)
 			{
 				result = false;
 			}
@@ -214,10 +214,10 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 	public virtual void Start()
 	{
 		Adunion4Unity.Instance.AddProduct(this);
-		CR = (Core_CharacteReaderSc)UnityEngine.GameObject.Find("CharacterReader").GetComponent(typeof(Core_CharacteReaderSc));
-		PopC = (PopUpControlSc)UnityEngine.GameObject.Find("PopupControl").GetComponent(typeof(PopUpControlSc));
+		CR = UnityEngine.GameObject.Find("CharacterReader").GetComponent<Core_CharacteReaderSc>();
+		PopC = UnityEngine.GameObject.Find("PopupControl").GetComponent<PopUpControlSc>();
 		AndroidGroup = UnityEngine.GameObject.Find("AndroidNative");
-		IRV = (InternetReachabilityVerifier)transform.GetComponent(typeof(InternetReachabilityVerifier));
+		IRV = transform.GetComponent<InternetReachabilityVerifier>();
 		IRV.status = InternetReachabilityVerifier.Status.Checking;
 		InitSSC();
 		AdVedioCallBack.Instance.SetCallback(VideoCallback);
@@ -227,7 +227,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		ChangeState();
-		if (!(cuCallTimer >= UnityEngine.Time.time))
+		if (cuCallTimer < UnityEngine.Time.time)
 		{
 			cuCallTimer = UnityEngine.Time.time + 4f;
 			StartCoroutine_Auto(ConnectionUpdate());
@@ -260,8 +260,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 				{
 					type = InAppType.Character;
 				}
-				InAppType num = type;
-				if (num == InAppType.Gems || num == InAppType.Souls || num == InAppType.StartUp)
+				if (type == InAppType.Gems || type == InAppType.Souls || type == InAppType.StartUp)
 				{
 					InAppEntry inAppEntry = null;
 					foreach (InAppEntry entry in PredefinedInAppList)
@@ -278,12 +277,11 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 					}
 					else
 					{
-						InAppEntry inAppEntry2 = inAppEntry;
-						inAppEntry2.Description = current.title;
-						inAppEntry2.SubDescription = current.description;
-						inAppEntry2.DisplayPrice = current.price;
-						inAppEntry2.Description = inAppEntry2.Description.Replace("(Spirit Run)", string.Empty);
-						LoadedInAppList.Add(inAppEntry2);
+						inAppEntry.Description = current.title;
+						inAppEntry.SubDescription = current.description;
+						inAppEntry.DisplayPrice = current.price;
+						inAppEntry.Description = inAppEntry.Description.Replace("(Spirit Run)", string.Empty);
+						LoadedInAppList.Add(inAppEntry);
 					}
 				}
 				if (type != InAppType.Character)
@@ -401,7 +399,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 		}
 		transactionResult = -100;
 		PopC.CallPopUp(4);
-		float timeout = default(float);
+		float timeout = 0f;
 		while (transactionResult == -100)
 		{
 			yield return null;
@@ -469,7 +467,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 		}
 		UnityEngine.Debug.Log("Android transaction resived:" + transaction.SKU);
 		int num = -100;
-		int num2 = default(int);
+		int num2 = 0;
 		foreach (InAppEntry inAppEntry in LoadedInAppList)
 		{
 			if (inAppEntry.AndroidReferenceId == transaction.SKU)
@@ -523,7 +521,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 			MainCam = UnityEngine.GameObject.Find("Main Camera").camera;
 		}
 		UnityEngine.Transform transform = (UnityEngine.Transform)UnityEngine.Object.Instantiate(menuParticles, MainCam.ViewportToWorldPoint(new UnityEngine.Vector3(1f, 0f, 0.1f)), menuParticles.rotation);
-		MenuSoulParticleFx menuSoulParticleFx = (MenuSoulParticleFx)transform.GetComponent(typeof(MenuSoulParticleFx));
+		MenuSoulParticleFx menuSoulParticleFx = transform.GetComponent<MenuSoulParticleFx>();
 		menuSoulParticleFx.StartParticle(MainCam.ViewportToWorldPoint(new UnityEngine.Vector3(1f, 0f, 0.1f)), GameInfo.PlayerT.position + new UnityEngine.Vector3(0f, 0.25f, 0f));
 	}
 
@@ -541,10 +539,9 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 	{
 		if (!SSC)
 		{
-			SSC = (Core_SesStatControlSc)UnityEngine.GameObject.Find("SceneControl").GetComponent(typeof(Core_SesStatControlSc));
+			SSC = UnityEngine.GameObject.Find("SceneControl").GetComponent<Core_SesStatControlSc>();
 		}
-		InAppEntry inAppEntry = null;
-		inAppEntry = ((!character) ? LoadedInAppList[Index] : CharactersInApp[Index]);
+		InAppEntry inAppEntry = character ? CharactersInApp[Index] : LoadedInAppList[Index];
 		Character character2 = null;
 		if (inAppEntry.Type == InAppType.Gems)
 		{
@@ -552,7 +549,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 			Invoke("SpawnGemParricle", 0.35f);
 			Invoke("SpawnGemParricle", 0.8f);
 			IntEnc gems = IntEnc.DeSerializeFromStr("Player_Gems", 0);
-			gems += (IntEnc)inAppEntry.Value;
+			gems += inAppEntry.Value;
 			gems.SerializeStr("Player_Gems");
 			UnityEngine.PlayerPrefs.Save();
 			UnityEngine.Debug.Log("InApp Consumed. InApp Value: " + inAppEntry.Value + " Gems.");
@@ -563,7 +560,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 			Invoke("SpawnSoulParricle", 0.35f);
 			Invoke("SpawnSoulParricle", 0.8f);
 			IntEnc souls = IntEnc.DeSerializeFromStr("Player_Souls", 0);
-			souls += (IntEnc)inAppEntry.Value;
+			souls += inAppEntry.Value;
 			souls.SerializeStr("Player_Souls");
 			UnityEngine.PlayerPrefs.Save();
 			UnityEngine.Debug.Log("InApp Consumed. InApp Value: " + inAppEntry.Value + " Souls.");
@@ -574,10 +571,10 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 			Invoke("SpawnGemParricle", 0.35f);
 			Invoke("SpawnGemParricle", 0.8f);
 			IntEnc specialSouls = IntEnc.DeSerializeFromStr("Player_Souls", 0);
-			specialSouls += (IntEnc)specSouls;
+			specialSouls += specSouls;
 			specialSouls.SerializeStr("Player_Souls");
 			IntEnc specialGems = IntEnc.DeSerializeFromStr("Player_Gems", 0);
-			specialGems += (IntEnc)specGems;
+			specialGems += specGems;
 			specialGems.SerializeStr("Player_Gems");
 			int num = 0;
 			int num2 = 0;
@@ -585,8 +582,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 			int len = characterData.Length;
 			while (num2 < len)
 			{
-				int num3 = num++;
-				if (num3 == specCharID)
+				if (num++ == specCharID)
 				{
 					character2 = characterData[num2];
 					break;
@@ -657,9 +653,9 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 	public virtual void _AddText()
 	{
 		UnityEngine.Debug.Log("+++ _AddText() : Void");
-		if ((bool)UnityEngine.GameObject.Find("PopUpMesh_RecivedGiftGem(Clone)"))
+		if (UnityEngine.GameObject.Find("PopUpMesh_RecivedGiftGem(Clone)"))
 		{
-			((UnityEngine.TextMesh)UnityEngine.GameObject.Find("PopUpMesh_RecivedGiftGem(Clone)").transform.FindChild("Pop_Text2").GetComponent(typeof(UnityEngine.TextMesh))).text = "5" + " " + Singleton<LocalizationController>.Instance.GetStr("GEMS_ID_IN_RECIVE_POPUP");
+			UnityEngine.GameObject.Find("PopUpMesh_RecivedGiftGem(Clone)").transform.FindChild("Pop_Text2").GetComponent<UnityEngine.TextMesh>().text = "5" + " " + Singleton<LocalizationController>.Instance.GetStr("GEMS_ID_IN_RECIVE_POPUP");
 		}
 	}
 
@@ -669,13 +665,13 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 		if (@int < trgGems)
 		{
 			IntEnc gems = IntEnc.DeSerializeFromStr("Player_Gems", 0);
-			gems += (IntEnc)(trgGems - @int);
+			gems += trgGems - @int;
 			gems.SerializeStr("Player_Gems");
 			UnityEngine.PlayerPrefs.SetInt("SS Gems", trgGems);
 			UnityEngine.PlayerPrefs.Save();
 			if (!SSC)
 			{
-				SSC = (Core_SesStatControlSc)UnityEngine.GameObject.Find("SceneControl").GetComponent(typeof(Core_SesStatControlSc));
+				SSC = UnityEngine.GameObject.Find("SceneControl").GetComponent<Core_SesStatControlSc>();
 			}
 			SSC.UpdateCurrentStats();
 			UnityEngine.Debug.Log("Supersonic Award Consumed. Award Value: " + trgGems + " Gems.");
@@ -691,7 +687,7 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 
 	public void InitSSC()
 	{
-		SSC = (Core_SesStatControlSc)UnityEngine.GameObject.Find("SceneControl").GetComponent(typeof(Core_SesStatControlSc));
+		SSC = UnityEngine.GameObject.Find("SceneControl").GetComponent<Core_SesStatControlSc>();
 	}
 
 	public void ChangeState()
