@@ -136,19 +136,19 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 		}
 		DateTime now = DateTime.Now;
 		TimeSpan timeSpan = endDate - now;
-		int num = (int)timeSpan.TotalHours;
-		string arg = ((num > 9) ? string.Empty : "0") + num.ToString();
-		string text = timeSpan.Minutes.ToString();
-		if (text.Length <= 1)
+		int hours = (int)timeSpan.TotalHours;
+		string hoursText = ((hours > 9) ? string.Empty : "0") + hours.ToString();
+		string minutes = timeSpan.Minutes.ToString();
+		if (minutes.Length <= 1)
 		{
-			text = "0" + text;
+			minutes = "0" + minutes;
 		}
-		string text2 = timeSpan.Seconds.ToString();
-		if (text2.Length <= 1)
+		string seconds = timeSpan.Seconds.ToString();
+		if (seconds.Length <= 1)
 		{
-			text2 = "0" + text2;
+			seconds = "0" + seconds;
 		}
-		return arg + ":" + text + ":" + text2;
+		return hoursText + ":" + minutes + ":" + seconds;
 	}
 
 	public virtual IEnumerator IniInApp()
@@ -327,53 +327,53 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 	public virtual int GetClosestToValue(int trgValue, InAppType trgType)
 	{
 		UnityEngine.Debug.Log("Trying to find inapp with value: " + trgValue + " type : " + trgType);
-		int num = -100;
-		int num2 = 0;
+		int closestIndex = -100;
+		int index = 0;
 		foreach (InAppEntry inAppEntry in LoadedInAppList)
 		{
 			if (inAppEntry.Type == trgType && inAppEntry.Value >= trgValue)
 			{
-				if (num != -100)
+				if (closestIndex != -100)
 				{
-					if (LoadedInAppList[num].Value > inAppEntry.Value)
+					if (LoadedInAppList[closestIndex].Value > inAppEntry.Value)
 					{
-						num = num2;
+						closestIndex = index;
 					}
 				}
 				else
 				{
-					num = num2;
+					closestIndex = index;
 				}
 			}
-			num2++;
+			index++;
 		}
-		return num;
+		return closestIndex;
 	}
 
 	public virtual int GetMoreThenValue(int trgValue, InAppType trgType)
 	{
 		UnityEngine.Debug.Log("Trying to find inap with more then value: " + trgValue + " type : " + trgType);
-		int num = -100;
-		int num2 = 0;
+		int closestIndex = -100;
+		int index = 0;
 		foreach (InAppEntry inAppEntry in LoadedInAppList)
 		{
 			if (inAppEntry.Type == trgType && inAppEntry.Value > trgValue)
 			{
-				if (num != -100)
+				if (closestIndex != -100)
 				{
-					if (LoadedInAppList[num].Value > inAppEntry.Value)
+					if (LoadedInAppList[closestIndex].Value > inAppEntry.Value)
 					{
-						num = num2;
+						closestIndex = index;
 					}
 				}
 				else
 				{
-					num = num2;
+					closestIndex = index;
 				}
 			}
-			num2++;
+			index++;
 		}
-		return num;
+		return closestIndex;
 	}
 
 	public virtual IEnumerator BuyInApp(int index, bool character)
@@ -466,41 +466,41 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 			transactionResult = 1;
 		}
 		UnityEngine.Debug.Log("Android transaction resived:" + transaction.SKU);
-		int num = -100;
-		int num2 = 0;
+		int entryIndex = -100;
+		int index = 0;
 		foreach (InAppEntry inAppEntry in LoadedInAppList)
 		{
 			if (inAppEntry.AndroidReferenceId == transaction.SKU)
 			{
-				num = num2;
+				entryIndex = index;
 				break;
 			}
-			num2++;
+			index++;
 		}
-		if (num != -100)
+		if (entryIndex != -100)
 		{
-			if (buyAny || (LoadedInAppList[num].Type == InAppType.StartUp && SPlayerPrefs.GetInt("r_" + transaction.SKU, 0) == 0))
+			if (buyAny || (LoadedInAppList[entryIndex].Type == InAppType.StartUp && SPlayerPrefs.GetInt("r_" + transaction.SKU, 0) == 0))
 			{
 				SPlayerPrefs.SetInt("r_" + transaction.SKU, 1);
-				CunsumeInApp(num);
+				CunsumeInApp(entryIndex);
 				gameObject.BroadcastMessage("inBroadcast_Consume", transaction.SKU);
 			}
 		}
 		else
 		{
-			num2 = 0;
+			index = 0;
 			foreach (InAppEntry inAppEntry2 in CharactersInApp)
 			{
 				if (inAppEntry2.AndroidReferenceId == transaction.SKU)
 				{
-					num = num2;
+					entryIndex = index;
 					break;
 				}
-				num2++;
+				index++;
 			}
-			if (num != -100)
+			if (entryIndex != -100)
 			{
-				CunsumeInApp(num, true);
+				CunsumeInApp(entryIndex, true);
 			}
 			else
 			{
@@ -576,18 +576,18 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 			IntEnc specialGems = IntEnc.DeSerializeFromStr("Player_Gems", 0);
 			specialGems += specGems;
 			specialGems.SerializeStr("Player_Gems");
-			int num = 0;
-			int num2 = 0;
+			int count = 0;
+			int index = 0;
 			Character[] characterData = CR.CharacterData;
 			int len = characterData.Length;
-			while (num2 < len)
+			while (index < len)
 			{
-				if (num++ == specCharID)
+				if (count++ == specCharID)
 				{
-					character2 = characterData[num2];
+					character2 = characterData[index];
 					break;
 				}
-				num2++;
+				index++;
 			}
 			if (character2 != null && (UnityEngine.PlayerPrefs.GetInt("Char_" + character2.Name) == 0 || UnityEngine.PlayerPrefs.GetInt("Char_" + character2.IOSName) == 0))
 			{
@@ -609,17 +609,17 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 		}
 		if (inAppEntry.Type == InAppType.Character)
 		{
-			int num4 = 0;
-			Character[] characterData2 = CR.CharacterData;
-			int len2 = characterData2.Length;
-			while (num4 < len2)
+			int index = 0;
+			Character[] characterData = CR.CharacterData;
+			int len = characterData.Length;
+			while (index < len)
 			{
-				if (characterData2[num4].AndroidInAppRefrence == inAppEntry.AndroidReferenceId)
+				if (characterData[index].AndroidInAppRefrence == inAppEntry.AndroidReferenceId)
 				{
-					character2 = characterData2[num4];
+					character2 = characterData[index];
 					break;
 				}
-				num4++;
+				index++;
 			}
 			if (character2 != null && (UnityEngine.PlayerPrefs.GetInt("Char_" + character2.Name) == 0 || UnityEngine.PlayerPrefs.GetInt("Char_" + character2.IOSName) == 0))
 			{
@@ -661,11 +661,11 @@ public class Core_InAppControlSc : UnityEngine.MonoBehaviour
 
 	public virtual void UpdateSSGems(int trgGems)
 	{
-		int @int = UnityEngine.PlayerPrefs.GetInt("SS Gems");
-		if (@int < trgGems)
+		int ssGems = UnityEngine.PlayerPrefs.GetInt("SS Gems");
+		if (ssGems < trgGems)
 		{
 			IntEnc gems = IntEnc.DeSerializeFromStr("Player_Gems", 0);
-			gems += trgGems - @int;
+			gems += trgGems - ssGems;
 			gems.SerializeStr("Player_Gems");
 			UnityEngine.PlayerPrefs.SetInt("SS Gems", trgGems);
 			UnityEngine.PlayerPrefs.Save();
