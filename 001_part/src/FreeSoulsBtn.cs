@@ -20,8 +20,6 @@ public class FreeSoulsBtn : MonoBehaviour
     {
         bool isConnect = Singleton<CommercialController>.Instance.isInternetConnectionValid && Singleton<CommercialController>.Instance.isRewardedVideoAdvertisementLoaded;
         float endVal = isConnect ? 0.0978f : -0.116f;
-        // curpos is never used, so the move is instant rather than eased.
-        float curpos = Mathf.Lerp(gameObject.transform.localPosition.x, endVal, Time.deltaTime * 2f);
         gameObject.transform.localPosition = new Vector3(endVal, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
     }
 }

@@ -47,16 +47,15 @@ public class LocalizationController : Singleton<LocalizationController>
     /// Loads the file for the system language, falling back to Localization.xml when it is missing
     /// or empty.
     /// </summary>
-    private void MoveFileTopresistPath()
+    private void ReadLocalizationFile()
     {
-        SystemLanguage tL = Application.systemLanguage;
-        SysLanguage = tL.ToString();
+        SysLanguage = Application.systemLanguage.ToString();
 		
 		// For example, SystemLanguage.German gives Localization/Localization_German.xml.
 		string Link = Path.Combine (Application.streamingAssetsPath, "Localization/Localization_" + SysLanguage + ".xml");
         try
         {
-			CheckFileByPath(Link);
+			ReadFileByPath(Link);
 
         }
 	
@@ -69,12 +68,12 @@ public class LocalizationController : Singleton<LocalizationController>
         if (string.IsNullOrEmpty(fileLocals))
         {
 		   Link = Path.Combine (Application.streamingAssetsPath, "Localization/Localization.xml");
-            CheckFileByPath(Link);
+            ReadFileByPath(Link);
         }
 		
     }
 
-    private void CheckFileByPath(string filePath)        
+    private void ReadFileByPath(string filePath)        
 	{
 		if (filePath.Contains ("://")) {
 			WWW www = new WWW (filePath);
@@ -99,7 +98,7 @@ public class LocalizationController : Singleton<LocalizationController>
     public override void AfterInitInstance()
     {
         int dataCount = 0;
-		MoveFileTopresistPath();
+		ReadLocalizationFile();
 		
         string[] dataLocals = fileLocals.Split('\n');
         for (int dLCounter = 0; dLCounter < dataLocals.Length; dLCounter++)

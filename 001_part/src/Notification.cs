@@ -60,8 +60,7 @@ public class Notification : Singleton<Notification>
 
    public bool IsAppInstaled(string bundleID)
     {
-        bool found = true;        
-        return found;
+        return true;
     }
     #endregion
 }
